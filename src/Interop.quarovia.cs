@@ -38,6 +38,42 @@ namespace quarovia
         [System.Runtime.InteropServices.DispId(16)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void InputAction([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string command, [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string data);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnActivate(IActiveFormXEvents_OnActivateEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnActivate(IActiveFormXEvents_OnActivateEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnClick(IActiveFormXEvents_OnClickEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnClick(IActiveFormXEvents_OnClickEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnCreate(IActiveFormXEvents_OnCreateEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnCreate(IActiveFormXEvents_OnCreateEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnDblClick(IActiveFormXEvents_OnDblClickEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnDblClick(IActiveFormXEvents_OnDblClickEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnDestroy(IActiveFormXEvents_OnDestroyEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnDestroy(IActiveFormXEvents_OnDestroyEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnDeactivate(IActiveFormXEvents_OnDeactivateEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnDeactivate(IActiveFormXEvents_OnDeactivateEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnKeyPress(IActiveFormXEvents_OnKeyPressEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnKeyPress(IActiveFormXEvents_OnKeyPressEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnPaint(IActiveFormXEvents_OnPaintEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnPaint(IActiveFormXEvents_OnPaintEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnOutput(IActiveFormXEvents_OnOutputEventHandler handler);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnOutput(IActiveFormXEvents_OnOutputEventHandler handler);
     }
 
     /// <summary>
@@ -66,6 +102,16 @@ namespace quarovia
         [System.Runtime.InteropServices.DispId(16)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         void InputAction([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string command, [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string data);
+    }
+
+    /// <summary>
+    /// The coclass interface: `new FormQuaroVia()` creates the control through FormQuaroViaClass.
+    /// </summary>
+    [System.Runtime.InteropServices.ComImport()]
+    [System.Runtime.InteropServices.Guid("E606D730-8D7A-44D1-AA2A-31563C3E6C02")]
+    [System.Runtime.InteropServices.CoClass(typeof(FormQuaroViaClass))]
+    public interface FormQuaroVia : IActiveFormX, IActiveFormXEvents_Event
+    {
     }
 
     /// <summary>
@@ -115,7 +161,36 @@ namespace quarovia
         /// </summary>
         [System.Runtime.InteropServices.DispId(4)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void OnOutput([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string command, [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string data);
+        void OnOutput([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string command, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string data);
+    }
+
+    /// <summary>
+    /// The events of IActiveFormXEvents as add and remove methods. ComEventInterface names the
+    /// provider that connects them to the control.
+    /// </summary>
+    [System.Runtime.InteropServices.ComEventInterface(typeof(IActiveFormXEvents), typeof(IActiveFormXEvents_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public interface IActiveFormXEvents_Event
+    {
+        void add_OnActivate(IActiveFormXEvents_OnActivateEventHandler handler);
+        void remove_OnActivate(IActiveFormXEvents_OnActivateEventHandler handler);
+        void add_OnClick(IActiveFormXEvents_OnClickEventHandler handler);
+        void remove_OnClick(IActiveFormXEvents_OnClickEventHandler handler);
+        void add_OnCreate(IActiveFormXEvents_OnCreateEventHandler handler);
+        void remove_OnCreate(IActiveFormXEvents_OnCreateEventHandler handler);
+        void add_OnDblClick(IActiveFormXEvents_OnDblClickEventHandler handler);
+        void remove_OnDblClick(IActiveFormXEvents_OnDblClickEventHandler handler);
+        void add_OnDestroy(IActiveFormXEvents_OnDestroyEventHandler handler);
+        void remove_OnDestroy(IActiveFormXEvents_OnDestroyEventHandler handler);
+        void add_OnDeactivate(IActiveFormXEvents_OnDeactivateEventHandler handler);
+        void remove_OnDeactivate(IActiveFormXEvents_OnDeactivateEventHandler handler);
+        void add_OnKeyPress(IActiveFormXEvents_OnKeyPressEventHandler handler);
+        void remove_OnKeyPress(IActiveFormXEvents_OnKeyPressEventHandler handler);
+        void add_OnPaint(IActiveFormXEvents_OnPaintEventHandler handler);
+        void remove_OnPaint(IActiveFormXEvents_OnPaintEventHandler handler);
+        void add_OnOutput(IActiveFormXEvents_OnOutputEventHandler handler);
+        void remove_OnOutput(IActiveFormXEvents_OnOutputEventHandler handler);
     }
 
     /// <summary>
