@@ -7,9 +7,16 @@
  * IConnectionPointContainer and IConnectionPoint. Its one connection point is for
  * IActiveFormXEvents; InputAction(command, data) raises OnOutput(command, data) on every advised
  * sink in advise order.
+ *
+ * Having no window, it plays the user through InputAction: this is the stand-in's way, not the
+ * control's own protocol. When the command is activate, click, create, dblclick, destroy,
+ * deactivate, keypress or paint, it first raises that event on every sink in advise order. For
+ * keypress, data is the key code in decimal; the key goes by reference from sink to sink, and
+ * OnOutput's data is then the key code as the handlers left it.
  */
 #include <stddef.h>
 #include <stdint.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 
@@ -41,8 +48,12 @@ typedef struct { Fn *vtbl; } Unknown;
 #define QUERY(itf, iid, out) CALL(itf, 0, HRESULT (*)(void *, const GUID *, void **))(itf, iid, out)
 #define RELEASE(itf) CALL(itf, 2, uint32_t (*)(void *))(itf)
 
-/* Slot of OnOutput in a sink's IActiveFormXEvents vtable (after IUnknown's 3 and IDispatch's 4). */
-enum { SINK_ONOUTPUT = 15 };
+/* Slots in a sink's IActiveFormXEvents vtable (after IUnknown's 3 and IDispatch's 4). */
+enum { SINK_ONACTIVATE = 7, SINK_ONKEYPRESS = 13, SINK_ONOUTPUT = 15 };
+
+/* The commands that raise an event, in the order of the sink's slots from OnActivate on. */
+static const char *const event_commands[] = {"activate", "click",      "create",   "dblclick",
+                                             "destroy",  "deactivate", "keypress", "paint"};
 
 typedef struct Sink { struct Sink *next; uint32_t cookie; Unknown *events; } Sink;
 
@@ -67,6 +78,29 @@ static BSTR bstr_alloc(const uint16_t *text, uint32_t bytes) {
 static BSTR bstr_copy(BSTR s) { return s ? bstr_alloc(s, *(uint32_t *)((char *)s - 4)) : NULL; }
 
 static void bstr_free(BSTR s) { if (s) free((char *)s - 4); }
+
+static int bstr_equals(BSTR s, const char *ascii) {
+    size_t n = strlen(ascii);
+    if (!s || *(uint32_t *)((char *)s - 4) != 2 * n) return 0;
+    for (size_t i = 0; i < n; i++)
+        if (s[i] != (unsigned char)ascii[i]) return 0;
+    return 1;
+}
+
+static int16_t bstr_to_key(BSTR s) {
+    int sign = 1, key = 0;
+    if (s && *s == '-') sign = -1, s++;
+    for (; s && *s >= '0' && *s <= '9'; s++) key = key * 10 + (*s - '0');
+    return (int16_t)(sign * key);
+}
+
+static BSTR key_to_bstr(int16_t key) {
+    char digits[8];
+    uint16_t text[8];
+    int n = snprintf(digits, sizeof digits, "%d", key);
+    for (int i = 0; i < n; i++) text[i] = (unsigned char)digits[i];
+    return bstr_alloc(text, 2 * n);
+}
 
 static HRESULT query(Control *self, const GUID *iid, void **out) {
     if (!out) return E_POINTER;
@@ -104,7 +138,19 @@ static HRESULT not_implemented(void) { return E_NOTIMPL; }
 
 static HRESULT input_action(void *itf, BSTR command, BSTR data) {
     Control *self = FROM(control_vtbl, itf);
-    BSTR c = bstr_copy(command), d = bstr_copy(data);
+    BSTR c = bstr_copy(command), d;
+    int slot = 0;
+    for (int i = 0; i < 8; i++)
+        if (bstr_equals(command, event_commands[i])) slot = SINK_ONACTIVATE + i;
+    if (slot == SINK_ONKEYPRESS) {
+        int16_t key = bstr_to_key(data);
+        for (Sink *s = self->sinks; s; s = s->next)
+            CALL(s->events, slot, HRESULT (*)(void *, int16_t *))(s->events, &key);
+        d = key_to_bstr(key);
+    } else {
+        for (Sink *s = self->sinks; slot && s; s = s->next) CALL(s->events, slot, HRESULT (*)(void *))(s->events);
+        d = bstr_copy(data);
+    }
     for (Sink *s = self->sinks; s; s = s->next) {
         BSTR old_c = c, old_d = d;
         CALL(s->events, SINK_ONOUTPUT, HRESULT (*)(void *, BSTR *, BSTR *))(s->events, &c, &d);
@@ -158,8 +204,7 @@ static HRESULT unadvise(void *itf, uint32_t cookie) {
 
 /* IUnknown, IDispatch's four, get_Font, let_Font, set_Font, InputAction. */
 static Fn control_vtbl[] = {control_query, control_addref, control_release, not_implemented, not_implemented,
-                            not_implemented, not_implemented, not_implemented, not_implemented, not_implemented,
-                            input_action};
+                            not_implemented, not_implemented, not_implemented, not_implemented, not_implemented, input_action};
 /* IUnknown, EnumConnectionPoints, FindConnectionPoint. */
 static Fn container_vtbl[] = {container_query, container_addref, container_release, not_implemented,
                               find_connection_point};
