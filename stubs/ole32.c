@@ -4,7 +4,8 @@
  * libole32.so through LD_LIBRARY_PATH. It is not the control: it has no window and draws nothing.
  *
  * The control is one reference-counted object answering for IUnknown, IDispatch, IActiveFormX,
- * IConnectionPointContainer and IConnectionPoint. Its one connection point is for
+ * IConnectionPointContainer and IConnectionPoint. It keeps the font last given by let_Font or
+ * set_Font and hands it back from get_Font. Its one connection point is for
  * IActiveFormXEvents; InputAction(command, data) raises OnOutput(command, data) on every advised
  * sink in advise order.
  *
@@ -46,6 +47,7 @@ typedef struct { Fn *vtbl; } Unknown;
 
 #define CALL(itf, slot, type) ((type)((Unknown *)(itf))->vtbl[slot])
 #define QUERY(itf, iid, out) CALL(itf, 0, HRESULT (*)(void *, const GUID *, void **))(itf, iid, out)
+#define ADDREF(itf) CALL(itf, 1, uint32_t (*)(void *))(itf)
 #define RELEASE(itf) CALL(itf, 2, uint32_t (*)(void *))(itf)
 
 /* Slots in a sink's IActiveFormXEvents vtable (after IUnknown's 3 and IDispatch's 4). */
@@ -62,6 +64,7 @@ typedef struct {
     Fn *control_vtbl, *container_vtbl, *point_vtbl;
     uint32_t refs, next_cookie;
     Sink *sinks;
+    Unknown *font;
 } Control;
 
 #define FROM(field, itf) ((Control *)((char *)(itf) - offsetof(Control, field)))
@@ -127,6 +130,7 @@ static uint32_t release(Control *self) {
         RELEASE(s->events);
         free(s);
     }
+    if (self->font) RELEASE(self->font);
     free(self);
     return 0;
 }
@@ -135,6 +139,22 @@ static HRESULT control_query(void *itf, const GUID *iid, void **out) { return qu
 static uint32_t control_addref(void *itf) { return ++FROM(control_vtbl, itf)->refs; }
 static uint32_t control_release(void *itf) { return release(FROM(control_vtbl, itf)); }
 static HRESULT not_implemented(void) { return E_NOTIMPL; }
+
+static HRESULT get_font(void *itf, Unknown **out) {
+    *out = FROM(control_vtbl, itf)->font;
+    if (*out) ADDREF(*out);
+    return S_OK;
+}
+
+static HRESULT let_font(void *itf, Unknown *font) {
+    Control *self = FROM(control_vtbl, itf);
+    if (font) ADDREF(font);
+    if (self->font) RELEASE(self->font);
+    self->font = font;
+    return S_OK;
+}
+
+static HRESULT set_font(void *itf, Unknown **font) { return let_font(itf, *font); }
 
 static HRESULT input_action(void *itf, BSTR command, BSTR data) {
     Control *self = FROM(control_vtbl, itf);
@@ -204,7 +224,7 @@ static HRESULT unadvise(void *itf, uint32_t cookie) {
 
 /* IUnknown, IDispatch's four, get_Font, let_Font, set_Font, InputAction. */
 static Fn control_vtbl[] = {control_query, control_addref, control_release, not_implemented, not_implemented,
-                            not_implemented, not_implemented, not_implemented, not_implemented, not_implemented, input_action};
+                            not_implemented, not_implemented, get_font, let_font, set_font, input_action};
 /* IUnknown, EnumConnectionPoints, FindConnectionPoint. */
 static Fn container_vtbl[] = {container_query, container_addref, container_release, not_implemented,
                               find_connection_point};
