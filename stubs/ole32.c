@@ -78,13 +78,15 @@ static BSTR bstr_alloc(const uint16_t *text, uint32_t bytes) {
     return (BSTR)(block + 4);
 }
 
-static BSTR bstr_copy(BSTR s) { return s ? bstr_alloc(s, *(uint32_t *)((char *)s - 4)) : NULL; }
+static uint32_t bstr_bytes(BSTR s) { return *(uint32_t *)((char *)s - 4); }
+
+static BSTR bstr_copy(BSTR s) { return s ? bstr_alloc(s, bstr_bytes(s)) : NULL; }
 
 static void bstr_free(BSTR s) { if (s) free((char *)s - 4); }
 
 static int bstr_equals(BSTR s, const char *ascii) {
     size_t n = strlen(ascii);
-    if (!s || *(uint32_t *)((char *)s - 4) != 2 * n) return 0;
+    if (!s || bstr_bytes(s) != 2 * n) return 0;
     for (size_t i = 0; i < n; i++)
         if (s[i] != (unsigned char)ascii[i]) return 0;
     return 1;
@@ -160,7 +162,7 @@ static HRESULT input_action(void *itf, BSTR command, BSTR data) {
     Control *self = FROM(control_vtbl, itf);
     BSTR c = bstr_copy(command), d;
     int slot = 0;
-    for (int i = 0; i < 8; i++)
+    for (size_t i = 0; i < sizeof event_commands / sizeof *event_commands; i++)
         if (bstr_equals(command, event_commands[i])) slot = SINK_ONACTIVATE + i;
     if (slot == SINK_ONKEYPRESS) {
         int16_t key = bstr_to_key(data);
