@@ -461,10 +461,22 @@ internal sealed class IActiveFormXEvents_EventProvider : quarovia.IActiveFormXEv
     }
     
     /// <summary>
-    /// This only suppresses finalization. Helpers still in the list stay advised until they are
-    /// removed one by one.
+    /// Unadvises every helper still in the list and releases the connection point, as the last
+    /// removal does. A later subscription connects anew.
     /// </summary>
     public void Dispose() {
+        lock(this) {
+            if ((this.m_ConnectionPoint != null)) {
+                int cnt = this.m_aEventSinkHelpers.Count;
+                for (int index = 0; (index < cnt); index = (index + 1)) {
+                    quarovia.IActiveFormXEvents_SinkHelper sinkHelper = ((quarovia.IActiveFormXEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
+                    this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                }
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                this.m_ConnectionPoint = null;
+                this.m_aEventSinkHelpers = null;
+            }
+        }
         System.GC.SuppressFinalize(this);
     }
 }

@@ -133,6 +133,18 @@ namespace quarovia.Tests
         }
 
         [Fact]
+        public void Disposing_the_provider_unadvises_its_handlers_and_releases_the_connection_point()
+        {
+            AddRecorders();
+            ((System.IDisposable)events).Dispose();
+
+            control.InputAction("click", "");
+
+            Assert.Empty(raised);
+            Assert.Equal(0, Marshal.ReleaseComObject(control));
+        }
+
+        [Fact]
         public void The_same_handler_added_twice_is_called_twice_and_once_after_one_remove()
         {
             events.add_OnClick(Removed);
