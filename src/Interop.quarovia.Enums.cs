@@ -1,11 +1,6 @@
-#pragma warning disable 108
-
-
 namespace quarovia
 {
     using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
-    using System.Windows.Forms;
     
     
     /// <summary>
