@@ -1,5 +1,3 @@
-using quarovia;
-
 namespace quarovia
 {
     /// <summary>
