@@ -87,11 +87,11 @@ namespace quarovia
         /// The key code is passed by reference, so a handler that changes it hands the new value
         /// back to the control.
         /// </summary>
-        public void OnKeyPress(ref short a)
+        public void OnKeyPress(ref short Key)
         {
             if ((m_OnKeyPressDelegate != null))
             {
-                m_OnKeyPressDelegate(ref a);
+                m_OnKeyPressDelegate(ref Key);
             }
             else
             {
@@ -111,11 +111,11 @@ namespace quarovia
         /// Both strings are passed by reference, so a handler can rewrite the command and data
         /// before they return to the control.
         /// </summary>
-        public void OnOutput(ref string a, ref string b)
+        public void OnOutput(ref string command, ref string data)
         {
             if ((m_OnOutputDelegate != null))
             {
-                m_OnOutputDelegate(ref a, ref b);
+                m_OnOutputDelegate(ref command, ref data);
             }
             else
             {
