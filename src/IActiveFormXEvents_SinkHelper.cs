@@ -29,18 +29,12 @@ namespace quarovia
             {
                 m_OnActivateDelegate();
             }
-            else
-            {
-            }
         }
         public void OnClick()
         {
             if ((m_OnClickDelegate != null))
             {
                 m_OnClickDelegate();
-            }
-            else
-            {
             }
         }
         public void OnCreate()
@@ -49,18 +43,12 @@ namespace quarovia
             {
                 m_OnCreateDelegate();
             }
-            else
-            {
-            }
         }
         public void OnDblClick()
         {
             if ((m_OnDblClickDelegate != null))
             {
                 m_OnDblClickDelegate();
-            }
-            else
-            {
             }
         }
         public void OnDestroy()
@@ -69,18 +57,12 @@ namespace quarovia
             {
                 m_OnDestroyDelegate();
             }
-            else
-            {
-            }
         }
         public void OnDeactivate()
         {
             if ((m_OnDeactivateDelegate != null))
             {
                 m_OnDeactivateDelegate();
-            }
-            else
-            {
             }
         }
         /// <summary>
@@ -93,18 +75,12 @@ namespace quarovia
             {
                 m_OnKeyPressDelegate(ref Key);
             }
-            else
-            {
-            }
         }
         public void OnPaint()
         {
             if ((m_OnPaintDelegate != null))
             {
                 m_OnPaintDelegate();
-            }
-            else
-            {
             }
         }
         /// <summary>
@@ -116,9 +92,6 @@ namespace quarovia
             if ((m_OnOutputDelegate != null))
             {
                 m_OnOutputDelegate(ref command, ref data);
-            }
-            else
-            {
             }
         }
         /// <summary>
