@@ -30,27 +30,11 @@ internal sealed class IActiveFormXEvents_EventProvider : quarovia.IActiveFormXEv
     private void Init() {
         System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
         // This identifies the event interface whose connection point is requested.
-        System.Guid tmpGuid = new System.Guid(new byte[] {
-                    187,
-                    61,
-                    164,
-                    179,
-                    164,
-                    181,
-                    163,
-                    77,
-                    161,
-                    179,
-                    173,
-                    41,
-                    19,
-                    199,
-                    44,
-                    49});
+        System.Guid tmpGuid = typeof(quarovia.IActiveFormXEvents).GUID;
         // If the component has no such connection point, this throws. The provider then stays
         // unconnected, so the next subscription tries again.
         this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out pCP);
-        this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+        this.m_ConnectionPoint = pCP;
         // A fresh list replaces the one discarded by the last removal.
         this.m_aEventSinkHelpers = new System.Collections.ArrayList();
     }
